@@ -293,7 +293,7 @@ namespace DareMusicFixer
 				//Prefer Performers over AlbumArtists
 				Artist="";
 				Artist = mTagLibFile.Tag.JoinedPerformers;
-				if (Artist == "")
+				if (string.IsNullOrEmpty(Artist))
 				{
 					Artist = mTagLibFile.Tag.JoinedAlbumArtists;
 				}
