@@ -93,7 +93,10 @@ namespace DareMusicFixer
 					// downloaded.
 					if (ImageHelpers.ImageSizeKB(mImage.Length, 2) > 50)
 					{
-						mImage = ImageHelpers.Scale(ImageHelpers.ByteArrayToImage(mImage), 200, 200);
+						using (System.Drawing.Image downloaded = ImageHelpers.ByteArrayToImage(mImage))
+						{
+							mImage = ImageHelpers.Scale(downloaded, 200, 200);
+						}
 						Log.WriteLine("Resized to: " + ImageHelpers.ImageSizeKB(mImage.Length, 2) + " KB");
 					}
 

@@ -161,9 +161,9 @@ namespace DareMusicFixer
 		{
 			get
 			{
-				// An empty string in any text field, track 0 or a missing image counts as
+				// A null or empty string in any text field, track 0 or a missing image counts as
 				// incomplete.
-				return (Title != "" && Track != 0 && Album != "" && Artist != "" && ImageIsValid);
+				return (!string.IsNullOrEmpty(Title) && Track != 0 && !string.IsNullOrEmpty(Album) && !string.IsNullOrEmpty(Artist) && ImageIsValid);
 			}
 		}
 

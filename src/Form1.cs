@@ -103,7 +103,13 @@ namespace DareMusicFixer
 
 		private void SaveTag(object sender, SaveEventArgs e)
 		{
+			// The cover shown before is released once the new one replaces it.
+			System.Drawing.Image shown = coverPictureBox.Image;
 			coverPictureBox.Image = ImageHelpers.ByteArrayToImage(e.DTag.Image);
+			if (shown != null)
+			{
+				shown.Dispose();
+			}
 			e.DTag.Save();
 		}
 	}

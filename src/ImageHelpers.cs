@@ -20,7 +20,12 @@ namespace DareMusicFixer
 			{
 				using (Bitmap b = new Bitmap((int)width, (int)height, PixelFormat.Format24bppRgb))
 				{
-					b.SetResolution(img.HorizontalResolution, img.VerticalResolution);
+					// A JPEG with no density unit reads as 0 DPI, which SetResolution refuses, so
+					// the bitmap keeps its default then.
+					if (img.HorizontalResolution > 0 && img.VerticalResolution > 0)
+					{
+						b.SetResolution(img.HorizontalResolution, img.VerticalResolution);
+					}
 					using (Graphics g = Graphics.FromImage(b))
 					{
 						g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
@@ -62,10 +67,8 @@ namespace DareMusicFixer
 
 			if (byteArray != null && byteArray.Length != 0)
 			{
-				using (MemoryStream ms = new MemoryStream(byteArray))
-				{
-					image = Image.FromStream(ms);
-				}
+				// The stream is left open, as the image reads from it for as long as it lives.
+				image = Image.FromStream(new MemoryStream(byteArray));
 			}
 			return image;
 		}

@@ -15,7 +15,7 @@ namespace DareMusicFixer.Tests
 			TextBox log = TestFiles.NewLog();
 			string covers = TestFiles.Folder();
 			Environment.SetEnvironmentVariable("AMAZON_ECS_COVERS", covers);
-			string path = Path.Combine(covers, "Big Artist - Big Album.png");
+			string path = Path.Combine(covers, "Big Artist - Big Album.jpg");
 			Assert.True(TestFiles.Cover(path, 300).Length > 50 * 1024);
 
 			AlbumArtGrabber grabber = new AlbumArtGrabber();

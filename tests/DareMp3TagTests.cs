@@ -25,6 +25,10 @@ namespace DareMusicFixer.Tests
 			Assert.Contains("File: " + file, log.Text);
 			Assert.Contains("Artist: Load Artist", log.Text);
 			Assert.Contains("Width: 30 Height: 30", log.Text);
+
+			// A tag without an album, which TagLib reads as null, is incomplete.
+			string noAlbum = TestFiles.Mp3(folder, "no album.mp3", "Load Artist", null, cover);
+			Assert.False(new DareMp3Tag(noAlbum).IsValid);
 		}
 
 		[Fact]

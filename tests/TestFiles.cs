@@ -55,8 +55,8 @@ namespace DareMusicFixer.Tests
 		}
 
 		/// <summary>
-		/// A square PNG cover, noisy so that a large one stays large, with its DPI set. Returns its
-		/// bytes, and writes them to path unless path is null.
+		/// A square cover, noisy so that a large one stays large, with its DPI set: JPEG when path
+		/// ends in .jpg, else PNG. Returns its bytes, and writes them to path unless path is null.
 		/// </summary>
 		public static byte[] Cover(string path, int size)
 		{
@@ -72,7 +72,7 @@ namespace DareMusicFixer.Tests
 						bitmap.SetPixel(x, y, Color.FromArgb(random.Next(256), random.Next(256), random.Next(256)));
 					}
 				}
-				bitmap.Save(ms, ImageFormat.Png);
+				bitmap.Save(ms, path != null && path.EndsWith(".jpg") ? ImageFormat.Jpeg : ImageFormat.Png);
 				byte[] bytes = ms.ToArray();
 				if (path != null)
 				{
