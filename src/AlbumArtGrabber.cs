@@ -80,7 +80,7 @@ namespace DareMusicFixer
 		/// <returns>true for success, fail for fail.</returns>
 		public bool GrabCover(string artist, string album)
 		{
-			bool flag = true;
+			bool success = true;
 
 			// On a miss the out parameter sets mImage to null before the online lookup.
 			if (!GetFromCache(artist,album, out mImage))
@@ -107,14 +107,14 @@ namespace DareMusicFixer
 				else
 				{
 					// Failures are not cached, so the next call for the same album searches again.
-					flag = false;
+					success = false;
 				}
 			}
 			else
 			{
 				Log.WriteLine("Found image in cache");
 			}
-			return flag;
+			return success;
 		}
 
 		private bool GrabCoverFromAmazon(string artist, string album)
