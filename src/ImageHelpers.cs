@@ -31,8 +31,8 @@ namespace DareMusicFixer
 						g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 						// These factors fit the whole source onto the target. For example, a
 						// 500x400 source into 200x200 gives 0.4 and 0.5.
-						g.ScaleTransform((float)width / (float)img.Width,
-							(float)height / (float)img.Height);
+						g.ScaleTransform(width / img.Width,
+							height / img.Height);
 						g.DrawImage(img, new Point(0, 0));
 						g.Flush();
 					}
@@ -78,7 +78,7 @@ namespace DareMusicFixer
 		/// </summary>
 		public static float ImageSizeKB(long lengthOfByteArray)
 		{
-			return ((float)lengthOfByteArray) / 1024.0f;
+			return lengthOfByteArray / 1024.0f;
 		}
 
 		public static float ImageSizeKB(long lengthOfByteArray, int decimals )
